@@ -112,6 +112,10 @@ public class World : MonoBehaviour {
 		startTime = Time.time;
 	}
 
+	void Start() {
+		StartCoroutine(WaitForFadeInComplete());
+	}
+
 	private void CGFix() {
 		object[] data = new object[1024];
 		for (int v = 0; v < 1024; v++) {

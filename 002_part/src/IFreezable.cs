@@ -1,0 +1,5 @@
+namespace AssemblyCSharp {
+	public interface IFreezable {
+		void Defrost();
+	}
+}

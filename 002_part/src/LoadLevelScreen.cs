@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LoadLevelScreen : MonoBehaviour {
+	public static string GetLevelName(int level) {
+		return Language.Get("LEVEL") + " " + level;
+	}
+}

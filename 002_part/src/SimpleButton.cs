@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class SimpleButton : MonoBehaviour {
+	public delegate void ButtonUpHandler(SimpleButton source);
+	public event ButtonUpHandler ButtonUpEvent;
+
+	void OnMouseUpAsButton() {
+		if (enabled && ButtonUpEvent != null) ButtonUpEvent(this);
+	}
+}
