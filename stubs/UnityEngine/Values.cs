@@ -127,8 +127,14 @@ namespace UnityEngine {
 	public static class Input {
 		internal static bool button, buttonDown;
 		public static Vector3 mousePosition { get; internal set; }
-		public static bool anyKeyDown { get; internal set; }
-		public static int touchCount { get; internal set; }
+		// The host has no keys and no touch screen: only the pointer.
+		public static bool anyKeyDown {
+			get { return false; }
+		}
+
+		public static int touchCount {
+			get { return 0; }
+		}
 
 		public static bool GetMouseButton(int index) {
 			return button;
