@@ -44,7 +44,12 @@ public class LevelCompleteTests {
 		Assert.True(GameObject.Find("Selected3").renderer.enabled);
 		Assert.False(GameObject.Find("Selected2").renderer.enabled);
 		Assert.Null(GameObject.Find("Selected4"));
-		Assert.Equal("LEVEL 7", Host.Text("levelName"));
+		Assert.Equal("LEVEL 3", Host.Text("levelName"));
+		circle.gameObject.SetActiveRecursively(false);
+		circle.gameObject.SetActiveRecursively(true);
+		circle.SelectLevel(2);
+		Assert.True(GameObject.Find("Selected2").renderer.enabled);
+		Assert.False(GameObject.Find("Selected3").renderer.enabled);
 		circle.SelectLevel(11);
 		Assert.Null(GameObject.Find("Star1"));
 		Assert.Null(GameObject.Find("Selected1"));

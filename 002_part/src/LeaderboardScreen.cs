@@ -129,6 +129,7 @@ public class LeaderboardScreen : MonoBehaviour
 	
 	private void HandleButtonUpEvent(SimpleButton source)
 	{
+		if(!_isEnabled) return;
 		StartCoroutine(LoadLevel("MainMenu"));
 	}
 

@@ -20,6 +20,7 @@ public class LevelCircle : MonoBehaviour
 	private void OnDisable()
 	{
 		selected = null;
+		_inited = false;
 	}
 
 	private void Start()
@@ -138,11 +139,12 @@ public class LevelCircle : MonoBehaviour
 			selected[selectedLevel-1].SetState(false);
 			selectedLevel = Clamp(level, 1, maxLevel);
 			selected[selectedLevel-1].SetState(true);
+			level = selectedLevel;
 
 			selected[10].gameObject.active = false;
 		}
 
-		// The name comes from the requested level, not the clamped one.
+		// The name is that of the selected level, after the clamp.
 		levelName.GetComponent<SimpleText>().SetText(LoadLevelScreen.GetLevelName(level));
 
 	}

@@ -133,6 +133,7 @@ namespace UnityEngine {
 		}
 
 		public void SetActiveRecursively(bool on) {
+			if (active && !on) foreach (Behaviour b in components.OfType<Behaviour>().Where(b => b.enabled).ToArray()) Engine.Send(b, "OnDisable");
 			active = on;
 			foreach (Transform child in transform.children) child.gameObject.SetActiveRecursively(on);
 		}
