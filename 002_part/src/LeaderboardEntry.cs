@@ -18,7 +18,7 @@ public class LeaderboardEntry : MonoBehaviour
 	{	
 		// Rows are 36 units apart, starting 18 units below the content origin; for example,
 		// position 2 sits at y = -90.
-		transform.localPosition = new Vector3(0, -18f + ((float)position)*-36f, 0);
+		transform.localPosition = new Vector3(0, -18f + position*-36f, 0);
 		
 		if(position % 2 == 0)
 		{
@@ -66,8 +66,8 @@ public class LeaderboardEntry : MonoBehaviour
 	public static LeaderboardEntryVO Deserialize(Dictionary<string, object> data)
 	{
 		var e = new LeaderboardEntryVO();
-		e.date = DateTime.Parse((string)(data["date"]));
-		e.name = (string)(data["name"]);
+		e.date = DateTime.Parse((string)data["date"]);
+		e.name = (string)data["name"];
 		e.time = float.Parse((string)data["time"]);
 		e.star = int.Parse((string)data["star"]);
 		e.expert = bool.Parse((string)data["expert"]);
@@ -76,14 +76,14 @@ public class LeaderboardEntry : MonoBehaviour
 
 	public static Dictionary<string, object> Serialize(LeaderboardEntryVO e)
 	{
-		var test = new Dictionary<string, object>();
+		var data = new Dictionary<string, object>();
 		// Values are stored with culture-dependent ToString, so they parse back correctly only
 		// under the same culture.
-		test["date"] = e.date.ToString();
-		test["name"] = e.name;
-		test["time"] = e.time.ToString();
-		test["star"] = e.star.ToString();
-		test["expert"] = e.expert.ToString();
-		return test;
+		data["date"] = e.date.ToString();
+		data["name"] = e.name;
+		data["time"] = e.time.ToString();
+		data["star"] = e.star.ToString();
+		data["expert"] = e.expert.ToString();
+		return data;
 	}
 }
