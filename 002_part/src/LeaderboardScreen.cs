@@ -35,7 +35,7 @@ public class LeaderboardScreen : MonoBehaviour
 	/// </summary>
 	private void TestSerialization()
 	{
-		var test = new LeaderboardEntryVO
+		var entry = new LeaderboardEntryVO
 		{
 			name = "First!",
 			time = 83.139f,
@@ -43,27 +43,27 @@ public class LeaderboardScreen : MonoBehaviour
 			date = DateTime.Now,
 		};
 
-		var test2 = new List<object>();
-		test2.Add(LeaderboardEntry.Serialize(test));
+		var entries = new List<object>();
+		entries.Add(LeaderboardEntry.Serialize(entry));
 		
-		var st = FugaJSON.jsonEncode(test2);
+		var json = FugaJSON.jsonEncode(entries);
 
-		Debug.Log("json: " + st);
-		Debug.Log("e: " + test);
+		Debug.Log("json: " + json);
+		Debug.Log("e: " + entry);
 
-		var d = FugaJSON.jsonDecode(st);
+		var decoded = FugaJSON.jsonDecode(json);
 
-		if(d is List<object>)
+		if(decoded is List<object>)
 		{
-			var l = (List<object>)d;
-			foreach(object o in l)
+			var decodedEntries = (List<object>)decoded;
+			foreach(object o in decodedEntries)
 			{
 				Debug.Log("o=" + o);
 				var result = LeaderboardEntry.Deserialize((Dictionary<string, object>)o);
-				var ntest2 = new List<object>();
-				ntest2.Add(LeaderboardEntry.Serialize(result));
-				var ntest = FugaJSON.jsonEncode(ntest2);
-				Debug.Log("jsonr: " + ntest);
+				var reencoded = new List<object>();
+				reencoded.Add(LeaderboardEntry.Serialize(result));
+				var reencodedJson = FugaJSON.jsonEncode(reencoded);
+				Debug.Log("jsonr: " + reencodedJson);
 			}
 		}
 		else
@@ -74,8 +74,6 @@ public class LeaderboardScreen : MonoBehaviour
 
 	private void Start()
 	{
-		bool pExpert = UserSettings.I.expert;
-		
 		fade = gameObject.AddComponent<CameraFade>();
 		fade.FadeIn();
 		
@@ -104,7 +102,7 @@ public class LeaderboardScreen : MonoBehaviour
 		
 		// This is set before the view's Start runs its FixAspect, so the raised viewport applies.
 		_leaderboardView.SetUseLargeView();
-		FeedLeaderboardList(pExpert);
+		FeedLeaderboardList(UserSettings.I.expert);
 	}
 
 	private void OnDisable()
