@@ -49,9 +49,9 @@ public class LevelCircle : MonoBehaviour
             GameObject star = GameObject.Find("Star" + i);
             if (star != null)
             {
-                int token = UserSettings.I.GetLevelStar(i, UserSettings.I.expert);
+                int levelStar = UserSettings.I.GetLevelStar(i, UserSettings.I.expert);
 				// A level that has no star is removed from the scene.
-				if( token == 0 )
+				if( levelStar == 0 )
 				{
 					Object.Destroy( star );
 					continue;					
@@ -61,15 +61,11 @@ public class LevelCircle : MonoBehaviour
                 if (UserSettings.I.expert)
                 {
                     prefix += "Expert";
-				}
-				else
-				{
-					prefix += string.Empty;
                 }
 
                 // The star values 1, 2 and 3 select sprite frames 0, 1 and 2 in the skillstars
                 // atlas for the difficulty.
-                switch (token)
+                switch (levelStar)
                 {
                     case 1:
                         prefix += "/0"; //BRONZESTAR
