@@ -12,7 +12,7 @@ public class IngameOptionScreen : MonoBehaviour
     public GameObject FlipperSound;
     public GameObject Title;
     /// <summary>
-    /// This flag is written by SetEnabled, but the code shown here never reads it.
+    /// This flag is written by SetEnabled; nothing reads it.
     /// </summary>
     private bool _isEnabled = true;
 

@@ -33,7 +33,7 @@ public class LeaderboardView : MonoBehaviour
 	private float _headerOriginY;
 	private Camera _viewCamera;
 	private ScrollPhysics _scroll;
-	private bool _initialied;
+	private bool _initialized;
 	private bool _isUsingLargeView;
 	private float lastMouseDownY;
 
@@ -51,8 +51,8 @@ public class LeaderboardView : MonoBehaviour
 	{
 		// Init can run from either Start or SetList, whichever comes first; the guard stops the
 		// toggle handlers from being added twice.
-		if (_initialied) return;
-		_initialied = true;
+		if (_initialized) return;
+		_initialized = true;
 		
 		_expert = pExpert;
 		
